@@ -90,7 +90,7 @@ namespace BRASARIX
                     chkRememberMe.Checked = true;
                     txtEmpCode.Text = sRemembermeString;
                     // With the code filled in, the cursor goes straight to the password box.
-                    txtEmpPwd.Focus();
+                    ActiveControl = txtEmpPwd;
                 }
             }
             catch { }
@@ -320,6 +320,27 @@ namespace BRASARIX
             }
 
             SuccessLogin();
+        }
+
+        /// <summary>
+        /// Starts the fingerprint engine; each touch then comes to OnFingerCaptured.
+        /// </summary>
+        private void InitFingerEngine()
+        {
+            try
+            {
+                fPrint = new ZKFPEngX();
+                fPrint.OnCapture += OnFingerCaptured;
+                if (fPrint.InitEngine() == 0)
+                {
+                    isFingerEngineOpen = true;
+                    isVerifyFinger = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                AppLib.lib.clsFuncs.WriteErrorLog(AppLib.IngressLib.SystemSettings.ModuleName, "", "InitFingerEngine", ex.Message);
+            }
         }
 
         private void fingerBox_MouseUp(object sender, MouseEventArgs e)

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 using AppLib;
 using AppLib.lib;
-using AppLib.IngressLib;
+using static AppLib.IngressLib;
 using DevExpress.XtraEditors;
 
 using StartupConfiguration;
