@@ -288,6 +288,9 @@ namespace BRASARIX
                 }
                 else
                 {
+                    // As with a password login, the matched user's ID is stored before the dialog
+                    // closes.
+                    AppLib.IngressLib.SystemSettings.SystemUserID = clsCommon.ToInt(clsCommon.SQLGetSingleRecord("SELECT EmpID FROM SystemUser WHERE Code=@p0", sURN));
                     this.DialogResult = DialogResult.OK;
                     this.Close();
                 }

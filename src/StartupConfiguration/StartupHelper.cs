@@ -182,9 +182,9 @@ namespace StartupConfiguration
 
                         StringBuilder myCompleteMessage = new StringBuilder();
                         int numberOfBytesRead = 0;
-                        // Reads stop as soon as no more bytes are waiting. The reply is taken as
-                        // complete once one read drains the buffered data, in 1024-byte chunks,
-                        // with a 30-second timeout on each read.
+                        // Reads go on until the server closes the connection, so a reply that
+                        // comes in several packets is read whole, in 1024-byte chunks, with a
+                        // 30-second timeout on each read.
                         do
                         {
                             networkStream.ReadTimeout = 30000;
@@ -192,7 +192,7 @@ namespace StartupConfiguration
                             myCompleteMessage.AppendFormat("{0}", Encoding.ASCII.GetString(readBuffer, 0, numberOfBytesRead));
 
                         }
-                        while (networkStream.DataAvailable);
+                        while (numberOfBytesRead > 0);
 
                         // A reply that parses to the Client_ConnectionString_Is_Empty code is a
                         // status, not a configuration. That numeric code is stored as the
@@ -205,11 +205,12 @@ namespace StartupConfiguration
                         }
 
                         // Otherwise the decrypted reply is "<connection string>|-|database:
-                        // <type>". A reply without the separator makes sText[1] throw, which is
-                        // caught and logged.
+                        // <type>". A reply without the separator makes sText[1] throw before
+                        // either setting changes, which is caught and logged.
                         string[] sText = AppLib.core.DatabaseManagement.Decrypt(myCompleteMessage.ToString()).Split(new string[] { "|-|" }, StringSplitOptions.None);
+                        string sType = sText[1];
                         SystemSettings.ConnectionString = sText[0];
-                        switch (sText[1])
+                        switch (sType)
                         {
                             case "database: MicrosoftSQLServer":
                                 SystemSettings.Database = DatabaseType.MicrosoftSQLServer;
@@ -319,7 +320,7 @@ namespace StartupConfiguration
                             myCompleteMessage.AppendFormat("{0}", Encoding.ASCII.GetString(readBuffer, 0, numberOfBytesRead));
 
                         }
-                        while (networkStream.DataAvailable);
+                        while (numberOfBytesRead > 0);
 
                         // An empty or whitespace-only reply leaves dt at MinValue.
                         if (myCompleteMessage.ToString().Trim() != string.Empty)
@@ -549,6 +550,7 @@ namespace StartupConfiguration
             
             // strw is reused here for the width of one space in the form's font.
             strw = g.MeasureString(" ", frm.Font).Width;
+            g.Dispose();
             spaceInPixel = strw;
             appendString = "";
             // Adds a space while one more still fits under the target. With a 5-pixel space and a

@@ -3,6 +3,7 @@
 //   mono IngressServer.exe PORT ["CONNECTION STRING" DATABASETYPE]
 // The database settings request gets the encrypted "<connection string>|-|database: <type>", or
 // the empty code when no connection string is given; the date-time request gets its UTC time.
+// Closing the connection ends each reply.
 using System;
 using System.Globalization;
 using System.IO;

@@ -133,6 +133,7 @@ namespace BRASARIX.Tests
         public void FingerTouchLogsInOnlyWithAnEnrolledTemplate(string template, string message)
         {
             Environment.SetEnvironmentVariable("ZKFP_TEMPLATE", template);
+            SystemSettings.SystemUserID = 0;
             using (wLogin form = Open())
             {
                 Assert.Equal(message, MessageOf(() =>
@@ -141,6 +142,7 @@ namespace BRASARIX.Tests
                     Application.DoEvents();
                 }));
                 Assert.Equal(message == null, form.DialogResult == DialogResult.OK);
+                Assert.Equal(message == null ? ProgramFixture.Execute("SELECT EmpID FROM SystemUser WHERE Code = 't_active'") : 0, SystemSettings.SystemUserID);
             }
         }
     }

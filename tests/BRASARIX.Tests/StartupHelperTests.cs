@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using AppLib;
 using AppLib.core;
@@ -40,7 +41,8 @@ namespace BRASARIX.Tests
         }
 
         /// <summary>
-        /// The database settings that the start takes from a server that sends this reply.
+        /// The database settings that the start takes from a server that sends this reply, in two
+        /// parts with a short pause between them.
         /// </summary>
         private static (string, DatabaseType) LoadFrom(string reply)
         {
@@ -53,7 +55,9 @@ namespace BRASARIX.Tests
                     NetworkStream stream = client.GetStream();
                     stream.Read(new byte[1024], 0, 1024);
                     byte[] data = Encoding.ASCII.GetBytes(reply);
-                    stream.Write(data, 0, data.Length);
+                    stream.Write(data, 0, data.Length / 2);
+                    Thread.Sleep(100);
+                    stream.Write(data, data.Length / 2, data.Length - data.Length / 2);
                 }
             });
             (string, DatabaseType) result = default;
