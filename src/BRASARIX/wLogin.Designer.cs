@@ -8,7 +8,7 @@ namespace BRASARIX
         private System.Windows.Forms.Label lblPwd;
         private System.Windows.Forms.TextBox txtEmpCode;
         private System.Windows.Forms.TextBox txtEmpPwd;
-        private System.Windows.Forms.Button tmdLogin;
+        private System.Windows.Forms.Button cmdLogin;
         private System.Windows.Forms.Label lblHint;
         private System.Windows.Forms.CheckBox chkRememberMe;
         private System.Windows.Forms.Label lblLine;
@@ -27,7 +27,7 @@ namespace BRASARIX
             this.lblPwd = new System.Windows.Forms.Label();
             this.txtEmpCode = new System.Windows.Forms.TextBox();
             this.txtEmpPwd = new System.Windows.Forms.TextBox();
-            this.tmdLogin = new System.Windows.Forms.Button();
+            this.cmdLogin = new System.Windows.Forms.Button();
             this.lblHint = new System.Windows.Forms.Label();
             this.chkRememberMe = new System.Windows.Forms.CheckBox();
             this.lblLine = new System.Windows.Forms.Label();
@@ -98,14 +98,14 @@ namespace BRASARIX
             this.txtEmpPwd.Size = new System.Drawing.Size(185, 21);
             this.txtEmpPwd.TabIndex = 2;
             // 
-            // tmdLogin
+            // cmdLogin
             // 
-            this.tmdLogin.Location = new System.Drawing.Point(194, 383);
-            this.tmdLogin.Name = "tmdLogin";
-            this.tmdLogin.Size = new System.Drawing.Size(90, 23);
-            this.tmdLogin.TabIndex = 4;
-            this.tmdLogin.UseVisualStyleBackColor = true;
-            this.tmdLogin.Click += new System.EventHandler(this.tmdLogin_Click);
+            this.cmdLogin.Location = new System.Drawing.Point(194, 383);
+            this.cmdLogin.Name = "cmdLogin";
+            this.cmdLogin.Size = new System.Drawing.Size(90, 23);
+            this.cmdLogin.TabIndex = 4;
+            this.cmdLogin.UseVisualStyleBackColor = true;
+            this.cmdLogin.Click += new System.EventHandler(this.cmdLogin_Click);
             // 
             // lblHint
             // 
@@ -213,7 +213,7 @@ namespace BRASARIX
             this.Controls.Add(this.lblLine);
             this.Controls.Add(this.chkRememberMe);
             this.Controls.Add(this.lblHint);
-            this.Controls.Add(this.tmdLogin);
+            this.Controls.Add(this.cmdLogin);
             this.Controls.Add(this.picLogin);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.IconOptions.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -29,7 +29,7 @@ namespace BRASARIX
         {
             InitializeComponent();
             UserLookAndFeel.Default.SkinName = StartupHelper.GetLiteralText();
-            AcceptButton = tmdLogin;
+            AcceptButton = cmdLogin;
             txtEmpCode.Focus();
             Focus();
 
@@ -58,7 +58,7 @@ namespace BRASARIX
             lblPwd.Text = clsFuncs.PopulateMultilangual_Original("036");
             this.chkRememberMe.Text = clsFuncs.PopulateMultilangual_Original("037");
             this.lblForgotPWD.Text = clsFuncs.PopulateMultilangual_Original("038");
-            this.tmdLogin.Text = clsFuncs.PopulateMultilangual_Original("049");
+            this.cmdLogin.Text = clsFuncs.PopulateMultilangual_Original("049");
             // label4 joins two translated texts with " / ".
             this.label4.Text = clsFuncs.PopulateMultilangual_Original("066") + " / " + clsFuncs.PopulateMultilangual_Original("067");
             this.Text = clsConst.Application_Name + " " + clsConst.Application_Version_Display;
@@ -301,7 +301,7 @@ namespace BRASARIX
             }
         }
 
-        private void tmdLogin_Click(object sender, EventArgs e)
+        private void cmdLogin_Click(object sender, EventArgs e)
         {
             // Typing a code and password ends the fingerprint engine, if it was started.
             if (isFingerEngineOpen) fPrint.EndEngine();

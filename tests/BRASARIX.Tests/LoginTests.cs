@@ -53,7 +53,7 @@ namespace BRASARIX.Tests
             Get<TextBox>(form, "txtEmpCode").Text = code;
             Get<TextBox>(form, "txtEmpPwd").Text = password;
             Get<CheckBox>(form, "chkRememberMe").Checked = remember;
-            return MessageOf(Get<Button>(form, "tmdLogin").PerformClick);
+            return MessageOf(Get<Button>(form, "cmdLogin").PerformClick);
         }
 
         [Fact]
