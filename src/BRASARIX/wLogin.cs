@@ -213,7 +213,7 @@ namespace BRASARIX
             }
             catch (Exception ex)
             {
-                AppLib.lib.clsFuncs.WriteErrorLog(AppLib.IngressLib.SystemSettings.ModuleName, "", "S_TWDT_KKSL_FX7AZL", ex.Message);
+                AppLib.lib.clsFuncs.WriteErrorLog(AppLib.IngressLib.SystemSettings.ModuleName, "", "ShowFingerFailure", ex.Message);
             }
         }
 
@@ -230,7 +230,7 @@ namespace BRASARIX
             }
             catch (Exception ex)
             {
-                AppLib.lib.clsFuncs.WriteErrorLog(AppLib.IngressLib.SystemSettings.ModuleName, "", "S_SA0Y_NTM6EG_PYHSBW", ex.Message);
+                AppLib.lib.clsFuncs.WriteErrorLog(AppLib.IngressLib.SystemSettings.ModuleName, "", "OnFingerCaptured", ex.Message);
             }
         }
 
@@ -297,7 +297,7 @@ namespace BRASARIX
             }
             catch (Exception ex)
             {
-                AppLib.lib.clsFuncs.WriteErrorLog(AppLib.IngressLib.SystemSettings.ModuleName, "", "Verify_6U18XE_QBEC8W", ex.ToString());
+                AppLib.lib.clsFuncs.WriteErrorLog(AppLib.IngressLib.SystemSettings.ModuleName, "", "Verify", ex.ToString());
             }
         }
 
