@@ -101,17 +101,17 @@ namespace BRASARIX
             // Reads a single config value. The comparison below treats anything else as "hint
             // disabled".
             string sFromSQLMD5Code = clsCommon.SQLGetSingleRecord("SELECT Value FROM SystemConfig WHERE Code='KO740'");
-            string sMD5Non = FTEncryption.MD5_Hash("<TOOLTIP_KEY>").ToUpper();
+            string sMD5Code = FTEncryption.MD5_Hash("<TOOLTIP_KEY>").ToUpper();
             // Turns the uppercase hash into colon-separated pairs. Each insert lengthens the
             // string, so the step is 3, not 2. For example, "ABCDEF" becomes "AB:CD:EF".
-            for (int i = 2; i < sMD5Non.Length; i = i + 3)
+            for (int i = 2; i < sMD5Code.Length; i = i + 3)
             {
-                sMD5Non = sMD5Non.Insert(i, ":");
+                sMD5Code = sMD5Code.Insert(i, ":");
             }
 
             // The hint shows only when the SystemConfig value KO740 equals the formatted hash
             // exactly, including case and colons. A missing or different value hides it.
-            if (sMD5Non == sFromSQLMD5Code)
+            if (sMD5Code == sFromSQLMD5Code)
             {
                 lblHint.Visible = true;
                 ToolTip toolTip = new ToolTip();
