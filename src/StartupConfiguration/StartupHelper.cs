@@ -13,8 +13,6 @@ using AppLib.lib;
 using static AppLib.IngressLib;
 using DevExpress.XtraEditors;
 
-using StartupConfiguration;
-
 namespace StartupConfiguration
 {
     /// <summary>
@@ -379,7 +377,6 @@ namespace StartupConfiguration
 
                 string[] hostport = ReadKeyValueFile(oConfig.AppSettings.Settings["DatabaseFile"].Value);
                 sIPAddress = hostport[0];
-                int iServicePort = clsCommon.ToInt(hostport[1]);
 
                 if (!clsCommon.IsIP(sIPAddress))
                     sIPAddress = clsCommon.GetIpAddressByURL(sIPAddress);                    
@@ -400,7 +397,7 @@ namespace StartupConfiguration
             try
             {   
                 // Reads tkn.txt from the all-users application data folder.
-                string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + "tkn" + ".txt";
+                string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\tkn.txt";
                 if (File.Exists(path))
                 {
                     using (FileStream FS = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
@@ -573,8 +570,8 @@ namespace StartupConfiguration
         {
             try
             {                
-                var appSettings = ConfigurationManager.AppSettings["isWindowsAuthentication"].ToString();
-                if (appSettings == "1")
+                var isWindowsAuthentication = ConfigurationManager.AppSettings["isWindowsAuthentication"];
+                if (isWindowsAuthentication == "1")
                 {
                     return false;
                 }
